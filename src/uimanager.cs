@@ -22,7 +22,7 @@ public class uimanager : MonoBehaviour {
 			Application.Quit();
 
 	
-			scoreval += 10;
+			ScoreUpdate ();
 
 	
 	}
@@ -30,7 +30,7 @@ public class uimanager : MonoBehaviour {
 	{
 		if (!gameOver) {
 			scoreval += 10;
-
+			score.text = scoreval.ToString ();
 		}
 	}
 

@@ -72,6 +72,16 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ScoreRisesWhilePlayingAndStandsAfterTheCrash ()
+	{
+		Program.Frames (2);
+		Assert.Equal ("20", Ui.score.text);
+		Enemy (Car.transform.position);
+		Program.Frames (3);
+		Assert.Equal ("30", Ui.score.text);
+	}
+
+	[Fact]
 	public void PauseTogglesTimeAndTheCarSound ()
 	{
 		var sound = Car.GetComponent<AudioSource> ();
