@@ -36,6 +36,7 @@ public class carcontroller : MonoBehaviour {
 		} else {
 			postion.x +=  Input.GetAxis("Horizontal") * carspeed * Time.deltaTime;
 			postion.y +=  Input.GetAxis("Vertical") * carspeed * Time.deltaTime;
+			transform.position = postion;
 			transform.Rotate(new Vector3(0,0,0));
 			if (Input.GetKeyDown(KeyCode.LeftArrow))
 			{

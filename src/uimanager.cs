@@ -28,7 +28,7 @@ public class uimanager : MonoBehaviour {
 	}
 	void ScoreUpdate()
 	{
-		if (!gameOver) {
+		if (!gameOver && Time.timeScale > 0) {
 			scoreval += 10;
 			score.text = scoreval.ToString ();
 		}

@@ -106,13 +106,13 @@ namespace UnityEngine {
 
 	public static class Input {
 		public static Touch[] touches = { };
-		public static HashSet<object> keys = new (), down = new (), up = new ();
+		public static HashSet<object> keys = new ();
 		public static Vector3 acceleration;
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch (int index) => touches[index];
 		public static bool GetKey (string name) => keys.Contains (name);
-		public static bool GetKeyDown (KeyCode key) => down.Contains (key);
-		public static bool GetKeyUp (KeyCode key) => up.Contains (key);
+		public static bool GetKeyDown (KeyCode key) => false;
+		public static bool GetKeyUp (KeyCode key) => false;
 		public static float GetAxis (string name) => 0; // no keyboard or joystick on a phone
 	}
 	public static class Screen { public static int width; }
