@@ -3,7 +3,6 @@ using UnityEngine;
 public class movtrack : MonoBehaviour {
 
 	public float speed ;
-	private Vector2 offset;
 	// Use this for initialization
 	void Start () {
 		
@@ -13,7 +12,6 @@ public class movtrack : MonoBehaviour {
 	void Update () {
 		// The offset comes from total scaled time rather than a running sum, so the texture must
 		// wrap.
-		offset = new Vector2 (0, Time.time * speed);
-		GetComponent<Renderer> ().material.mainTextureOffset = offset;
+		GetComponent<Renderer> ().material.mainTextureOffset = new Vector2 (0, Time.time * speed);
 	}
 }
