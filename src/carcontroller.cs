@@ -3,7 +3,7 @@ using UnityEngine;
 public class carcontroller : MonoBehaviour {
 
 	public float carspeed;
-	private Vector3 postion;
+	private Vector3 position;
 	public uimanager ui;
 	private bool currentPlatformAndroid ;
 	private Rigidbody2D rb;
@@ -20,7 +20,7 @@ public class carcontroller : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		postion = transform.position;
+		position = transform.position;
 
 
 	}
@@ -34,9 +34,9 @@ public class carcontroller : MonoBehaviour {
 
 			TouchMove ();
 		} else {
-			postion.x +=  Input.GetAxis("Horizontal") * carspeed * Time.deltaTime;
-			postion.y +=  Input.GetAxis("Vertical") * carspeed * Time.deltaTime;
-			transform.position = postion;
+			position.x +=  Input.GetAxis("Horizontal") * carspeed * Time.deltaTime;
+			position.y +=  Input.GetAxis("Vertical") * carspeed * Time.deltaTime;
+			transform.position = position;
 			transform.Rotate(new Vector3(0,0,0));
 			if (Input.GetKeyDown(KeyCode.LeftArrow))
 			{
@@ -57,13 +57,13 @@ public class carcontroller : MonoBehaviour {
 			}
 		}
 
-		postion = transform.position;
+		position = transform.position;
 		// Position is read back after physics moves the body, then clamped to the road. For
 		// example, x of 2.5 becomes 2.2.
-		postion.y = Mathf.Clamp (postion.y, -4.1f, 4.3f);
+		position.y = Mathf.Clamp (position.y, -4.1f, 4.3f);
 
-		postion.x = Mathf.Clamp (postion.x, -2.2f, 2.2f);
-		transform.position = postion;
+		position.x = Mathf.Clamp (position.x, -2.2f, 2.2f);
+		transform.position = position;
 	}
 	void AccelerometerMove()
 	{
