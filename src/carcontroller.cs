@@ -67,19 +67,19 @@ public class carcontroller : MonoBehaviour {
 	}
 	void AccelerometerMove()
 	{
-		float accelarate = Input.acceleration.x;
+		float acceleration = Input.acceleration.x;
 		// Readings of exactly -0.1 or 0.1 match no branch and leave the velocity unchanged.
-		if (accelarate < -0.1f) {
+		if (acceleration < -0.1f) {
 			MoveLeft ();
 
-		} else if (accelarate <= 0f && accelarate > -0.1f) {
+		} else if (acceleration <= 0f && acceleration > -0.1f) {
 
 			SetVelocityLeftZero ();
 
-		} else if (accelarate > 0.1f) {
+		} else if (acceleration > 0.1f) {
 
 			MoveRight ();
-		} else if (accelarate >= 0 && accelarate < 0.1f) {
+		} else if (acceleration >= 0 && acceleration < 0.1f) {
 
 			SetVelocityRightZero ();
 
